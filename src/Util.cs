@@ -1,0 +1,29 @@
+using System.IO;
+using System.Text;
+using SlimDX;
+using System.Windows.Forms;
+
+namespace DecMECMesh
+{
+    class Util
+    {
+        // Read a C string.
+        internal static string ReadStr(BinaryReader br)
+        {
+            MemoryStream ms = new MemoryStream();
+            byte c;
+
+            while (true)
+            {
+                // With no terminating zero byte, ReadByte throws at the end of the stream.
+                c = br.ReadByte();
+                if ((byte)(0) == c)
+                    break;
+                ms.WriteByte(c);
+            }
+
+            // Under ASCII decoding, bytes above 127 become '?'.
+            return Encoding.ASCII.GetString(ms.ToArray());
+        }
+    }
+}
