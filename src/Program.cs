@@ -174,9 +174,9 @@ namespace DecMECMesh
                 var fpMesh = paths[i];
 
                 Console.WriteLine("# {0}", fpMesh);
-                // Passing the mesh's own folder works because Conv combines it with the mesh
-                // folder, and an absolute path replaces the base.
-                Conv(fpMesh, Path.GetDirectoryName(fpMesh), dirChunks, ExportPy: true, ExportH2O: false, ExportOnlyFirstLOD: false, ExportJson: false);
+                // Conv resolves the output folder against the mesh's own folder, so "." writes
+                // beside the mesh whether DIR is relative or absolute.
+                Conv(fpMesh, ".", dirChunks, ExportPy: true, ExportH2O: false, ExportOnlyFirstLOD: false, ExportJson: false);
             }
         }
 

@@ -3,19 +3,8 @@ using System.CodeDom.Compiler;
 
 namespace DecMECMesh.Properties
 {
-    [CompilerGenerated]
-    [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "12.0.0.0")]
-    internal sealed class Settings : System.Configuration.ApplicationSettingsBase
+    internal sealed partial class Settings : System.Configuration.ApplicationSettingsBase
     {
-        private static Settings defaultInstance = ((Settings)(System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
-
-        public static Settings Default
-        {
-            get
-            {
-                return defaultInstance;
-            }
-        }
         [System.Configuration.UserScopedSetting]
         [System.Configuration.DefaultSettingValue("")]
         [System.Diagnostics.DebuggerNonUserCode]
@@ -118,21 +107,6 @@ namespace DecMECMesh.Properties
             set
             {
                 this["ExportJson"] = (bool)value;
-            }
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode]
-        [System.Configuration.UserScopedSetting]
-        [System.Configuration.DefaultSettingValue("False")]
-        public bool IsUpgraded
-        {
-            get
-            {
-                return (bool)this["IsUpgraded"];
-            }
-            set
-            {
-                this["IsUpgraded"] = (bool)value;
             }
         }
     }
