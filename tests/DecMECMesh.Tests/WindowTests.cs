@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using DecMECMesh.Properties;
+using Xunit;
+
+namespace DecMECMesh.Tests
+{
+    /// <summary>
+    /// Jobs 9 and 12-15: the program's own windows, on the display that the README's test command starts.
+    /// </summary>
+    public class WindowTests
+    {
+        static void PumpUntil(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(60);
+            while (!done() && DateTime.Now < until) {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        [Fact]
+        public void MainWindowOpensWithItsGroupsAndButtonImage()
+        {
+            using (var form = new Form1()) {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal(new[] { "Convert .mesh to .py for Blender", "Convert dds textures to png" },
+                    form.Controls.OfType<GroupBox>().Select(g => g.Text));
+                var button = (Button)form.Controls.Find("buttonConvertMesh", true).Single();
+                Assert.NotNull(button.Image);
+                Assert.True(button.AllowDrop);
+            }
+        }
+
+        [Fact]
+        public void ExportCheckBoxIsSavedAtOnce()
+        {
+            using (var form = new Form1()) {
+                form.Show();
+                var json = (CheckBox)form.Controls.Find("cbJson", true).Single();
+                var before = Settings.Default.ExportJson;
+                try {
+                    json.Checked = !before;
+                    Settings.Default.Reload();
+                    Assert.Equal(!before, Settings.Default.ExportJson);
+                } finally {
+                    json.Checked = before;
+                }
+            }
+        }
+
+        [Fact]
+        public void LogWindowConvertsWhatTheExportSettingsAskForBesideEachFile()
+        {
+            var dir = Samples.NewDir();
+            Samples.WriteMesh(Path.Combine(dir, "a_mesh.mesh"));
+            Samples.WriteSkeleton(Path.Combine(dir, "skeleton_test.ebx"));
+            File.WriteAllText(Path.Combine(dir, "notes.txt"), "not a mesh");
+            File.WriteAllBytes(Path.Combine(dir, "broken.mesh"), new byte[10]);
+            Settings.Default.ExportPy = false;
+            Settings.Default.ExportH2O = true;
+            Settings.Default.ExportJson = true;
+            Settings.Default.ExportOnlyFirstLOD = true;
+
+            using (var form = new ConvMeshForm()) {
+                form.Show();
+                form.bwConv.RunWorkerAsync(new[] { dir });
+                var log = form.Controls.OfType<RichTextBox>().Single();
+                PumpUntil(() => log.Text.Contains("All done."));
+                Assert.Contains("notes.txt\n Unknown file extension skipped.", log.Text);
+                Assert.Contains("broken.mesh\n Assume MEC mesh.\n Failure: ", log.Text);
+            }
+            Assert.Equal(new[] { "a_mesh-lod1.json", "a_mesh.mesh", "a_mesh_1_1.h2o", "a_mesh_1_2.h2o", "broken.mesh", "notes.txt",
+                "skeleton_test.ebx", "skeleton_test.json", "skeleton_test.skel.txt" },
+                Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+        }
+
+        [Fact]
+        public void ClosingTheLogWindowWhileItConvertsCancelsInstead()
+        {
+            var dir = Samples.NewDir();
+            Samples.WriteMesh(Path.Combine(dir, "a_mesh.mesh"));
+
+            using (var form = new ConvMeshForm()) {
+                form.Show();
+                // The worker waits for this thread to show its first log line, so it is still busy.
+                form.bwConv.RunWorkerAsync(new[] { dir });
+                form.Close();
+                Assert.False(form.IsDisposed);
+                Assert.True(form.bwConv.CancellationPending);
+
+                var log = form.Controls.OfType<RichTextBox>().Single();
+                PumpUntil(() => log.Text.Contains("All done."));
+                Assert.Contains("Cancel!", log.Text);
+                Assert.DoesNotContain("Converting", log.Text);
+                form.Close();
+                Assert.True(form.IsDisposed);
+            }
+            Assert.Equal(new[] { Path.Combine(dir, "a_mesh.mesh") }, Directory.GetFiles(dir));
+        }
+    }
+}
