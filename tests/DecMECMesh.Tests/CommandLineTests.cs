@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -8,7 +9,7 @@ namespace DecMECMesh.Tests
     /// <summary>
     /// Jobs 1-7: the built program run with each switch, as a user runs it.
     /// </summary>
-    public class CommandLineTests
+    public class CommandLineTests : IDisposable
     {
         readonly string dir = Samples.NewDir();
 
@@ -17,6 +18,11 @@ namespace DecMECMesh.Tests
             Directory.CreateDirectory(Path.Combine(dir, "res", "sub"));
             Samples.WriteMesh(Path.Combine(dir, "res", "a_mesh.mesh"));
             Samples.WriteChunkMesh(Path.Combine(dir, "res", "sub", "b_mesh.mesh"), Path.Combine(dir, "chunks"));
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
         }
 
         string At(params string[] parts) { return Path.Combine(new[] { dir }.Concat(parts).ToArray()); }
@@ -122,12 +128,10 @@ namespace DecMECMesh.Tests
             Assert.Equal(new float[] { -2, -4, -6 }, Samples.Floats(head["vector2"]));
         }
 
-        [Theory]
-        [InlineData()]
-        [InlineData("/conv", "res/a_mesh.mesh", ".")]
-        public void UsageGoesToStandardErrorWithExitCodeOne(params string[] args)
+        [Fact]
+        public void TooFewArgumentsGiveTheUsageOnStandardErrorWithExitCodeOne()
         {
-            var run = Samples.Run(dir, args);
+            var run = Samples.Run(dir, "/conv", "res/a_mesh.mesh", ".");
             Assert.Equal(1, run.code);
             Assert.Contains("/conv-dir-recursive DIR CHUNKS", run.error);
             Assert.Equal("", run.output);

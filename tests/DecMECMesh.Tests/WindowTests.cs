@@ -11,8 +11,15 @@ namespace DecMECMesh.Tests
     /// <summary>
     /// Jobs 9 and 12-15: the program's own windows, on the display that the README's test command starts.
     /// </summary>
-    public class WindowTests
+    public class WindowTests : IDisposable
     {
+        readonly string dir = Samples.NewDir();
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
         static void PumpUntil(Func<bool> done)
         {
             var until = DateTime.Now.AddSeconds(60);
@@ -57,7 +64,6 @@ namespace DecMECMesh.Tests
         [Fact]
         public void LogWindowConvertsWhatTheExportSettingsAskForBesideEachFile()
         {
-            var dir = Samples.NewDir();
             Samples.WriteMesh(Path.Combine(dir, "a_mesh.mesh"));
             Samples.WriteSkeleton(Path.Combine(dir, "skeleton_test.ebx"));
             File.WriteAllText(Path.Combine(dir, "notes.txt"), "not a mesh");
@@ -83,7 +89,6 @@ namespace DecMECMesh.Tests
         [Fact]
         public void ClosingTheLogWindowWhileItConvertsCancelsInstead()
         {
-            var dir = Samples.NewDir();
             Samples.WriteMesh(Path.Combine(dir, "a_mesh.mesh"));
 
             using (var form = new ConvMeshForm()) {
