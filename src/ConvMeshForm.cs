@@ -53,7 +53,7 @@ namespace DecMECMesh
             while (s.Count != 0)
             {
                 var top = s.Pop();
-                if (bwConv.CancellationPending) { LOG("Cancel!\n", Color.Blue); return; }
+                if (bwConv.CancellationPending) { LOG("Cancel!\n", Color.Blue); e.Cancel = true; return; }
 
                 if (File.Exists(top))
                 {
@@ -133,6 +133,9 @@ namespace DecMECMesh
 
         private void bwConv_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A cancelled run has already logged "Cancel!".
+            if (e.Cancelled)
+                return;
             if (e.Error == null)
             {
                 LOG("All done.", Color.Blue);

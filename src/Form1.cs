@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -40,8 +41,8 @@ namespace DecMECMesh
             // Spaces become hyphens, so the batch path is written as
             // Convert-dds-textures-to-png.bat.
             var bat = Path.Combine(Application.StartupPath, "Convert dds textures to png.bat".Replace(' ', '-'));
-            // The file is written in the system ANSI code page, which cmd reads by default.
-            File.WriteAllText(bat, conv.ToString(), Encoding.Default);
+            // The file is written in the OEM code page, which cmd reads batch files in by default.
+            File.WriteAllText(bat, conv.ToString(), Encoding.GetEncoding(CultureInfo.CurrentCulture.TextInfo.OEMCodePage));
             MessageBox.Show(this, "Batch file written. Please run:\n\n" + bat, Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 

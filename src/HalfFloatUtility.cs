@@ -19,6 +19,8 @@ namespace DecMECMesh
             int s = ((h & 32768) == 0) ? 0 : 1; // sign bit.
             int e = (h >> 10) & 31;
             int f = h & 1023;
+            if (e == 0) return (s == 0 ? f : -f) / 16777216f; // subnormal: f * 2^-24
+            if (e == 31) return float.NaN;                     // the infinities returned above
             // Rebias the exponent from 15 to 127. For example, 0x3C00 has e=15 and f=0, which
             // becomes e=127 and gives 1.0f.
             e = e - 15 + 127;

@@ -395,10 +395,10 @@ namespace DecMECMesh
                                 if (vertOff_BI != -1) // Read Bone_Indices[4]
                                     currentSub.Bone_Indices[iVert] =
                                         new int[] {
-                                        BoneIndices[(int)tmp[vertOff_BI]],
-                                        BoneIndices[(int)tmp[vertOff_BI + 1]],
-                                        BoneIndices[(int)tmp[vertOff_BI + 2]],
-                                        BoneIndices[(int)tmp[vertOff_BI + 3]]
+                                        BonesRemap[BoneIndices[(int)tmp[vertOff_BI]]],
+                                        BonesRemap[BoneIndices[(int)tmp[vertOff_BI + 1]]],
+                                        BonesRemap[BoneIndices[(int)tmp[vertOff_BI + 2]]],
+                                        BonesRemap[BoneIndices[(int)tmp[vertOff_BI + 3]]]
                                     };
 
                                 if (vertOff_BW != -1) // Read Blend_Weights [4]

@@ -44,7 +44,7 @@ namespace DecMECMesh.Tests
             Assert.Equal(new float[] { 0, 0, 0, 1, 0, 0, 0, 1, -0.5f }, Samples.Floats(float3["vertexes"]));
             Assert.Equal(new float[] { 0, 1, 2 }, Samples.Floats(float3["indices"]));
             Assert.Equal(new float[] { 0, 0, 1, 0, 0.5f, 1 }, Samples.Floats(float3["Diffuse_UV"]));
-            Assert.Equal(new float[] { 2, 0, 2, 2, 0, 2, 2, 2, 0, 0, 2, 2 }, Samples.Floats(float3["Bone_Indices"]));
+            Assert.Equal(new float[] { 9, 7, 9, 9, 7, 9, 9, 9, 7, 7, 9, 9 }, Samples.Floats(float3["Bone_Indices"]));
             Assert.Equal(new[] { 191 / 255f, 64 / 255f, 0, 0, 1, 0, 0, 0, 128 / 255f, 127 / 255f, 0, 0 }, Samples.Floats(float3["Blend_Weights"]));
             Assert.Equal(JTokenType.Null, float3["Normals_UV"].Type);
             Assert.Equal(JTokenType.Null, float3["Tangents"].Type);

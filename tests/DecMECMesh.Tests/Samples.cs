@@ -63,7 +63,8 @@ namespace DecMECMesh.Tests
         /// <summary>
         /// a_mesh.mesh: two levels stored in the mesh file, in level slots 0 and 2.
         /// Level 1, sub 1: a triangle with float positions, diffuse UV, bone indices through the
-        /// remap table (local 0 is bone 2, local 1 is bone 0) and weights.
+        /// sub-mesh remap (local 0 is joint 2, local 1 is joint 0) and the level's joint table
+        /// (bones 7, 8, 9), and weights.
         /// Level 1, sub 2: a quad with half positions, normals UV, tangents and binormals.
         /// Level 2: a triangle with float positions only.
         /// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace DecMECMesh.Tests
 {
     /// <summary>
-    /// Jobs 9 and 12-15: the program's own windows, on the display that the README's test command starts.
+    /// Jobs 9, 10 and 12-15: the program's own windows, on the display that the README's test command starts.
     /// </summary>
     public class WindowTests : IDisposable
     {
@@ -41,6 +41,39 @@ namespace DecMECMesh.Tests
                 var button = (Button)form.Controls.Find("buttonConvertMesh", true).Single();
                 Assert.NotNull(button.Image);
                 Assert.True(button.AllowDrop);
+            }
+        }
+
+        [Fact]
+        public void BatFileNamesEveryTextureInTheCodePageCmdReads()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "Texturé", "deep"));
+            File.WriteAllBytes(Path.Combine(dir, "Texturé", "ä.dds"), new byte[4]);
+            File.WriteAllBytes(Path.Combine(dir, "Texturé", "deep", "b.dds"), new byte[4]);
+            Settings.Default.DirRes = dir;
+            var bat = Path.Combine(Application.StartupPath, "Convert-dds-textures-to-png.bat");
+
+            using (var form = new Form1())
+            using (var answer = new System.Windows.Forms.Timer { Interval = 200 }) {
+                form.Show();
+                // Accepts the folder dialog, which keeps the folder it was given, then the message box.
+                answer.Tick += (s, e) => {
+                    foreach (var dialog in Application.OpenForms.OfType<Form>().Where(f => f != form).ToList())
+                        dialog.DialogResult = DialogResult.OK;
+                };
+                answer.Start();
+                ((Button)form.Controls.Find("buttonConvertDDS2png", true).Single()).PerformClick();
+            }
+            try {
+                var oem = System.Text.Encoding.GetEncoding(System.Globalization.CultureInfo.CurrentCulture.TextInfo.OEMCodePage);
+                Assert.Equal(new[] {
+                    "SET RESDIR=" + dir,
+                    "SET TEXCONV=texconv.exe -f R8G8B8A8_UNORM_SRGB -ft png ",
+                    "%TEXCONV% -o \"%RESDIR%/Texturé\" \"%RESDIR%/Texturé/ä.dds\"",
+                    "%TEXCONV% -o \"%RESDIR%/Texturé/deep\" \"%RESDIR%/Texturé/deep/b.dds\"" },
+                    oem.GetString(File.ReadAllBytes(bat)).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+            } finally {
+                File.Delete(bat);
             }
         }
 
@@ -99,8 +132,10 @@ namespace DecMECMesh.Tests
                 Assert.False(form.IsDisposed);
                 Assert.True(form.bwConv.CancellationPending);
 
+                var completed = false;
+                form.bwConv.RunWorkerCompleted += (s, e) => completed = true;
                 var log = form.Controls.OfType<RichTextBox>().Single();
-                PumpUntil(() => log.Text.Contains("All done."));
+                PumpUntil(() => completed);
                 Assert.Contains("Cancel!", log.Text);
                 Assert.DoesNotContain("Converting", log.Text);
                 form.Close();
