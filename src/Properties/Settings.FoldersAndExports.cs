@@ -1,6 +1,3 @@
-using System.Runtime.CompilerServices;
-using System.CodeDom.Compiler;
-
 namespace DecMECMesh.Properties
 {
     internal sealed partial class Settings : System.Configuration.ApplicationSettingsBase
@@ -16,7 +13,7 @@ namespace DecMECMesh.Properties
             }
             set
             {
-                this["DirChunks"] = (string)value;
+                this["DirChunks"] = value;
             }
         }
 
@@ -31,7 +28,7 @@ namespace DecMECMesh.Properties
             }
             set
             {
-                this["DirRes"] = (string)value;
+                this["DirRes"] = value;
             }
         }
 
@@ -46,7 +43,7 @@ namespace DecMECMesh.Properties
             }
             set
             {
-                this["DirSavePyTo"] = (string)value;
+                this["DirSavePyTo"] = value;
             }
         }
 
@@ -61,7 +58,7 @@ namespace DecMECMesh.Properties
             }
             set
             {
-                this["ExportPy"] = (bool)value;
+                this["ExportPy"] = value;
             }
         }
 
@@ -76,7 +73,7 @@ namespace DecMECMesh.Properties
             }
             set
             {
-                this["ExportH2O"] = (bool)value;
+                this["ExportH2O"] = value;
             }
         }
 
@@ -91,7 +88,7 @@ namespace DecMECMesh.Properties
             }
             set
             {
-                this["ExportOnlyFirstLOD"] = (bool)value;
+                this["ExportOnlyFirstLOD"] = value;
             }
         }
 
@@ -106,7 +103,7 @@ namespace DecMECMesh.Properties
             }
             set
             {
-                this["ExportJson"] = (bool)value;
+                this["ExportJson"] = value;
             }
         }
     }
