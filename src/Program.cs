@@ -316,18 +316,18 @@ namespace DecMECMesh
                             // the vertex; unmatched codes are ignored, and a code that appears
                             // twice keeps its last offset.
                             foreach (var vertFmt in currentSubHdr.VertexFormats1) {
-                                if (vertFmt.w0 == 769) 
+                                if (vertFmt.w0 == (int)Vert.Vert_Positions_F) 
                                     vertOff_D = vertFmt.w2;
-                                if (vertFmt.w0 == 1793 || vertFmt.w0 == 2049) 
+                                if (vertFmt.w0 == (int)Vert.Vert_Positions_HF || vertFmt.w0 == (int)Vert.Vert_Positions_HF_plus) 
                                     vertOff_P = vertFmt.w2;
 
-                                if (vertFmt.w0 == 1570) vertOff_DUV = vertFmt.w2;
-                                if (vertFmt.w0 == 1569) vertOff_NUV = vertFmt.w2;
-                                if (vertFmt.w0 == 3074) vertOff_BI = vertFmt.w2;
-                                if (vertFmt.w0 == 3332) vertOff_BW = vertFmt.w2;
-                                if (vertFmt.w0 == 2055) vertOff_TG = vertFmt.w2;
-                                if (vertFmt.w0 == 2054) vertOff_BTG = vertFmt.w2;
-                                if (vertFmt.w0 == 2056) vertOff_X = vertFmt.w2;
+                                if (vertFmt.w0 == (int)Vert.Vert_Diffuse_UV) vertOff_DUV = vertFmt.w2;
+                                if (vertFmt.w0 == (int)Vert.Vert_Normals_UV) vertOff_NUV = vertFmt.w2;
+                                if (vertFmt.w0 == (int)Vert.Vert_Bone_Indices) vertOff_BI = vertFmt.w2;
+                                if (vertFmt.w0 == (int)Vert.Vert_Blend_Weights) vertOff_BW = vertFmt.w2;
+                                if (vertFmt.w0 == (int)Vert.Vert_Tangents) vertOff_TG = vertFmt.w2;
+                                if (vertFmt.w0 == (int)Vert.Vert_BiNormals) vertOff_BTG = vertFmt.w2;
+                                if (vertFmt.w0 == (int)Vert.Vert_Unknown_Flag3) vertOff_X = vertFmt.w2;
                                 if (vertFmt.w0 == 3075) vertOff_UN3 = vertFmt.w2;
                                 if (vertFmt.w0 == 3333) vertOff_UN4 = vertFmt.w2;
                             }
@@ -482,8 +482,8 @@ namespace DecMECMesh
                                 // Uses the diffuse UV offset first, then the normal UV offset, and
                                 // falls back to 99 when neither exists.
                                 var UVPos =
-                                    currentSubHdr.VertexFormats1.Where(vf => vf.w0 == 1570).Select(vf => vf.w2)
-                                    .Concat(currentSubHdr.VertexFormats1.Where(vf => vf.w0 == 1569).Select(vf => vf.w2))
+                                    currentSubHdr.VertexFormats1.Where(vf => vf.w0 == (int)Vert.Vert_Diffuse_UV).Select(vf => vf.w2)
+                                    .Concat(currentSubHdr.VertexFormats1.Where(vf => vf.w0 == (int)Vert.Vert_Normals_UV).Select(vf => vf.w2))
                                     .Concat(new[] { 99 })
                                     .First();
 
