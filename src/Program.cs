@@ -28,26 +28,19 @@ namespace DecMECMesh
             // folder, and the chunk folder; too few arguments falls through to the usage text and
             // exit code 1.
             if (args.Length >= 1 && args[0] == "/gui") {
-                var p = new Program();
-                p.Gui();
+                new Program().Gui();
             } else if (args.Length >= 4 && args[0] == "/conv") {
-                var p = new Program();
-                p.Conv(args[1], args[2], args[3], ExportPy: true, ExportH2O: false, ExportOnlyFirstLOD: false, ExportJson: false);
+                new Program().Conv(args[1], args[2], args[3], ExportPy: true, ExportH2O: false, ExportOnlyFirstLOD: false, ExportJson: false);
             } else if (args.Length >= 4 && args[0] == "/conv-onlyfirstlod") {
-                var p = new Program();
-                p.Conv(args[1], args[2], args[3], ExportPy: true, ExportH2O: false, ExportOnlyFirstLOD: true, ExportJson: false);
+                new Program().Conv(args[1], args[2], args[3], ExportPy: true, ExportH2O: false, ExportOnlyFirstLOD: true, ExportJson: false);
             } else if (args.Length >= 4 && args[0] == "/conv-h2o") {
-                var p = new Program();
-                p.Conv(args[1], args[2], args[3], ExportPy: false, ExportH2O: true, ExportOnlyFirstLOD: false, ExportJson: false);
+                new Program().Conv(args[1], args[2], args[3], ExportPy: false, ExportH2O: true, ExportOnlyFirstLOD: false, ExportJson: false);
             } else if (args.Length >= 4 && args[0] == "/conv-h2o-onlyfirstlod") {
-                var p = new Program();
-                p.Conv(args[1], args[2], args[3], ExportPy: false, ExportH2O: true, ExportOnlyFirstLOD: true, ExportJson: false);
+                new Program().Conv(args[1], args[2], args[3], ExportPy: false, ExportH2O: true, ExportOnlyFirstLOD: true, ExportJson: false);
             } else if (args.Length >= 3 && args[0] == "/conv-dir-recursive") {
-                var p = new Program();
-                p.ConvDirRecursive(args[1], args[2]);
+                new Program().ConvDirRecursive(args[1], args[2]);
             } else if (args.Length >= 2 && args[0] == "/skeleton") {
-                var p = new Program();
-                p.Skeleton(args[1]);
+                new Program().Skeleton(args[1]);
             } else {
                 Console.Error.WriteLine(Resources.Usage);
                 Environment.ExitCode = 1;
@@ -93,7 +86,7 @@ namespace DecMECMesh
             Debug.Assert(count == skelHeader.CountBones);
             for (int i = 0; i < count; i++) {
                 // One int per bone is read only to move past it.
-                var unknown = br.ReadInt32();
+                br.ReadInt32();
             }
 
             count = br.ReadInt32();
@@ -267,9 +260,7 @@ namespace DecMECMesh
                             var iSU = 0;
                             // Shader names are read first, in their own pass, because they come
                             // from the mesh file and not the geometry stream.
-                            foreach (var subHdr in lodHdr.subHdrs) {
-                                var currentSubHdr = subHdr;
-
+                            foreach (var currentSubHdr in lodHdr.subHdrs) {
                                 var currentSub = json_mesh.subMeshes[iSU++] = new SubMesh();
 
                                 // read shader name
@@ -281,15 +272,13 @@ namespace DecMECMesh
                         var sw = new StringWriter();
                         var subHdrCounter = 0; // Fingers issue
 
-                        var sub_indoff = new List<long>(); // Fingers issue
-                        var sub_chunkPos = new List<long>();
+                        var sub_offsetVertices = new List<long>(); // Fingers issue
+                        var sub_offsetIndices = new List<long>();
 
                         // Rewinds, because offsetMeshInFile is the first vertex of the first
                         // sub-mesh and sub-meshes are stored back to back.
                         stream.Position = offsetMeshInFile;
-                        foreach (var subHdr in lodHdr.subHdrs) {
-                            var currentSubHdr = subHdr;
-
+                        foreach (var currentSubHdr in lodHdr.subHdrs) {
                             // build BoneIndices-Remap-Table
                             var BoneIndices = new int[currentSubHdr.CountSubJointRef];
                             mesh.Position = currentSubHdr.OffsetSubJointRef;
@@ -299,7 +288,7 @@ namespace DecMECMesh
 
                             // The start of each sub-mesh's vertices is kept for the hex-editor
                             // template.
-                            sub_indoff.Add(stream.Position);
+                            sub_offsetVertices.Add(stream.Position);
 
                             var vertOff_D = -1;
                             var vertOff_P = -1;
@@ -395,10 +384,10 @@ namespace DecMECMesh
                                 if (vertOff_BI != -1) // Read Bone_Indices[4]
                                     currentSub.Bone_Indices[iVert] =
                                         new int[] {
-                                        BonesRemap[BoneIndices[(int)tmp[vertOff_BI]]],
-                                        BonesRemap[BoneIndices[(int)tmp[vertOff_BI + 1]]],
-                                        BonesRemap[BoneIndices[(int)tmp[vertOff_BI + 2]]],
-                                        BonesRemap[BoneIndices[(int)tmp[vertOff_BI + 3]]]
+                                        BonesRemap[BoneIndices[tmp[vertOff_BI]]],
+                                        BonesRemap[BoneIndices[tmp[vertOff_BI + 1]]],
+                                        BonesRemap[BoneIndices[tmp[vertOff_BI + 2]]],
+                                        BonesRemap[BoneIndices[tmp[vertOff_BI + 3]]]
                                     };
 
                                 if (vertOff_BW != -1) // Read Blend_Weights [4]
@@ -450,17 +439,14 @@ namespace DecMECMesh
                         }
 
                         // read indices
-                        var nOff = offsetMeshInFile + lodHdr.TotalBytesVertexes;
-                        stream.Position = nOff;
+                        stream.Position = offsetMeshInFile + lodHdr.TotalBytesVertexes;
 
                         var iSubmesh = 0;
-                        foreach (var subHdr in lodHdr.subHdrs) {
-                            var currentSubHdr = subHdr;
-
+                        foreach (var currentSubHdr in lodHdr.subHdrs) {
                             // read indices: Align4
                             stream.Position = (stream.Position + 3) & ~3L;
 
-                            sub_chunkPos.Add(stream.Position);
+                            sub_offsetIndices.Add(stream.Position);
 
                             var nTris = currentSubHdr.CountTris;
 
@@ -476,7 +462,7 @@ namespace DecMECMesh
 
                         // H2O
                         if (ExportH2O) {
-                            for (int i = 0; i < sub_indoff.Count; i++) {
+                            for (int i = 0; i < sub_offsetVertices.Count; i++) {
                                 var currentSubHdr = lodHdr.subHdrs[i];
 
                                 // Uses the diffuse UV offset first, then the normal UV offset, and
@@ -490,8 +476,8 @@ namespace DecMECMesh
 
                                 File.WriteAllText(Path.Combine(dirConvTo, string.Format("{0}_{1}_{2}.h2o", Path.GetFileNameWithoutExtension(fpMesh), iLod + 1, i + 1)),
                                     Resources.TemplateH2O
-                                    .Replace("[OffsetIndices]", "0x" + sub_chunkPos[i].ToString("X"))
-                                    .Replace("[OffsetVertices]", "0x" + sub_indoff[i].ToString("X"))
+                                    .Replace("[OffsetIndices]", "0x" + sub_offsetIndices[i].ToString("X"))
+                                    .Replace("[OffsetVertices]", "0x" + sub_offsetVertices[i].ToString("X"))
                                     .Replace("[CountTris*3]", (currentSubHdr.CountTris * 3).ToString())
                                     .Replace("[VertexStride1]", currentSubHdr.VertexStride1.ToString())
                                     .Replace("[CountVertexes]", currentSubHdr.CountVertexes.ToString())
@@ -501,7 +487,7 @@ namespace DecMECMesh
                                 if (isChunk) {
                                     // Every sub-mesh of a level writes the same file name, so the
                                     // copy is overwritten with identical content.
-                                    var fpChunkCopyTo = Path.Combine(dirConvTo, string.Format("{0}_{1}.chunk", Path.GetFileNameWithoutExtension(fpMesh), iLod + 1, i + 1));
+                                    var fpChunkCopyTo = Path.Combine(dirConvTo, string.Format("{0}_{1}.chunk", Path.GetFileNameWithoutExtension(fpMesh), iLod + 1));
                                     File.Copy(fpChunk, fpChunkCopyTo, true);
                                 }
                             }
@@ -511,21 +497,21 @@ namespace DecMECMesh
                     }
 
                     // The JSON text is built once and reused by both export types.
-                    var StringWriter = new StringWriter();
+                    var jsonText = new StringWriter();
                     JsonSerializer.CreateDefault(new JsonSerializerSettings { Formatting = Formatting.Indented }).
-                        Serialize(StringWriter, json_mesh);
+                        Serialize(jsonText, json_mesh);
 
                     if (ExportPy) {
                         File.WriteAllText(Path.Combine(dirConvTo, string.Format("{0}-lod{1}.py", Path.GetFileNameWithoutExtension(fpMesh), iLod + 1)),
                             Resources.Base.Replace(
                             "$JSON$",
-                            StringWriter.ToString()
+                            jsonText.ToString()
                             ));
                     }
 
                     if (ExportJson)
                         File.WriteAllText(Path.Combine(dirConvTo, string.Format("{0}-lod{1}.json", Path.GetFileNameWithoutExtension(fpMesh), iLod + 1)),
-                            StringWriter.ToString());
+                            jsonText.ToString());
                 } // eo each lod
             }
         } // eo Conv(fpMesh)
