@@ -38,7 +38,6 @@ namespace DecMECMesh
         {
             // Settings are read once up front, so changes made in the main form during a run do
             // not affect it.
-            string DirSavePyTo = Properties.Settings.Default.DirSavePyTo;
             string DirChunks = Properties.Settings.Default.DirChunks;
             bool ExportPy = Properties.Settings.Default.ExportPy;
             bool ExportH2O = Properties.Settings.Default.ExportH2O;
@@ -67,7 +66,7 @@ namespace DecMECMesh
                             if (Path.GetExtension(top).ToLowerInvariant().Equals(".mesh"))
                             {
                                 LOG(" Assume MEC mesh.\n", Color.Gray);
-                                new DecMECMesh.Program().Conv(top,
+                                new Program().Conv(top,
                                     Path.GetDirectoryName(top), DirChunks,
                                     ExportPy, ExportH2O, ExportOnlyFirstLOD, ExportJson);
                                 LOG(" Success.\n", Color.Black);
@@ -76,7 +75,7 @@ namespace DecMECMesh
                                      Path.GetFileNameWithoutExtension(top).ToLowerInvariant().StartsWith("skeleton_"))
                             {
                                 LOG(" Assume MEC skeleton.\n", Color.Gray);
-                                new DecMECMesh.Program().Skeleton(top);
+                                new Program().Skeleton(top);
                                 LOG(" Success.\n", Color.Black);
                             }
                             else
@@ -119,10 +118,10 @@ namespace DecMECMesh
                 if (this.IsDisposed) return;
                 // Only the newly appended span is selected and coloured. For example, if the box
                 // held 10 characters and 5 are added, the range 10 to 15 is recoloured.
-                int fromZero = richTextBox1.TextLength;
+                int start = richTextBox1.TextLength;
                 richTextBox1.AppendText(text);
-                int fromOne = richTextBox1.TextLength;
-                richTextBox1.Select(fromZero, fromOne - fromZero);
+                int end = richTextBox1.TextLength;
+                richTextBox1.Select(start, end - start);
                 richTextBox1.SelectionColor = color;
             }
         }

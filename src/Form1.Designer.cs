@@ -128,7 +128,7 @@ namespace DecMECMesh
             this.cbExportOnlyFirstLOD.TabIndex = 4;
             this.cbExportOnlyFirstLOD.Text = "Export only first LOD";
             this.cbExportOnlyFirstLOD.UseVisualStyleBackColor = true;
-            this.cbExportOnlyFirstLOD.CheckedChanged += new System.EventHandler(this.checkBoxSaveToSingleDir_CheckedChanged);
+            this.cbExportOnlyFirstLOD.CheckedChanged += new System.EventHandler(this.cbExport_CheckedChanged);
             // 
             // cbH2O
             // 
@@ -142,7 +142,7 @@ namespace DecMECMesh
             this.cbH2O.TabIndex = 2;
             this.cbH2O.Text = "Export .h2o";
             this.cbH2O.UseVisualStyleBackColor = true;
-            this.cbH2O.CheckedChanged += new System.EventHandler(this.checkBoxSaveToSingleDir_CheckedChanged);
+            this.cbH2O.CheckedChanged += new System.EventHandler(this.cbExport_CheckedChanged);
             // 
             // cbJson
             // 
@@ -156,7 +156,7 @@ namespace DecMECMesh
             this.cbJson.TabIndex = 3;
             this.cbJson.Text = "Export .json";
             this.cbJson.UseVisualStyleBackColor = true;
-            this.cbJson.CheckedChanged += new System.EventHandler(this.checkBoxSaveToSingleDir_CheckedChanged);
+            this.cbJson.CheckedChanged += new System.EventHandler(this.cbExport_CheckedChanged);
             // 
             // cbPy
             // 
@@ -170,7 +170,7 @@ namespace DecMECMesh
             this.cbPy.TabIndex = 1;
             this.cbPy.Text = "Export .py  BlenderScript";
             this.cbPy.UseVisualStyleBackColor = true;
-            this.cbPy.CheckedChanged += new System.EventHandler(this.checkBoxSaveToSingleDir_CheckedChanged);
+            this.cbPy.CheckedChanged += new System.EventHandler(this.cbExport_CheckedChanged);
             // 
             // buttonConvertMesh
             // 

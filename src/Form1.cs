@@ -90,7 +90,7 @@ namespace DecMECMesh
         /// All export checkboxes share this handler; binding has already updated the setting, and
         /// this persists it.
         /// </summary>
-        private void checkBoxSaveToSingleDir_CheckedChanged(object sender, EventArgs e)
+        private void cbExport_CheckedChanged(object sender, EventArgs e)
         {
             Settings.Default.Save();
         }
