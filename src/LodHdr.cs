@@ -26,7 +26,7 @@ namespace DecMECMesh
                 .Replace("SubHdr-", string.Format("{0,7:X}", OffsetSubHdr))
                 .Replace("#SH", string.Format("{0,3:X}", CountSubHdr))
                 .Replace("v18--", string.Format("{0,5:X}", BitConverter.ToInt32(Data192, 24)))
-                .Replace("v24--", string.Format("{0,5:X}", BitConverter.ToInt32(Data192, 36)))
+                .Replace("v24--", string.Format("{0,5:X}", v24))
                 .Replace("v30--", string.Format("{0,5:X}", BitConverter.ToInt32(Data192, 48)))
                 .Replace("v3c--", string.Format("{0,5:X}", BitConverter.ToInt32(Data192, 60)))
                 .Replace("v48--", string.Format("{0,5:X}", BitConverter.ToInt32(Data192, 72)))

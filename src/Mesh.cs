@@ -26,7 +26,7 @@ namespace DecMECMesh
 
             long[] lodOffs = header.LodOffsets;
 
-            for (int l = 0; l < 7; l++)			// iterate the 7 LOD headers.
+            for (int l = 0; l < lodOffs.Length; l++)			// iterate the 7 LOD headers.
             {
                 // A zero offset marks an absent LOD and is skipped, so lodHdrs can hold fewer than
                 // 7 entries and its index need not match the LOD slot.

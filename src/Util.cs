@@ -17,7 +17,7 @@ namespace DecMECMesh
             {
                 // With no terminating zero byte, ReadByte throws at the end of the stream.
                 c = br.ReadByte();
-                if ((byte)(0) == c)
+                if (c == 0)
                     break;
                 ms.WriteByte(c);
             }
