@@ -7,7 +7,7 @@ using Xunit;
 namespace DecMECMesh.Tests
 {
     /// <summary>
-    /// Jobs 1-7: the built program run with each switch, as a user runs it.
+    /// The built program run with each switch, as a user runs it.
     /// </summary>
     public class CommandLineTests : IDisposable
     {

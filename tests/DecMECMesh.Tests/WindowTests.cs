@@ -9,7 +9,7 @@ using Xunit;
 namespace DecMECMesh.Tests
 {
     /// <summary>
-    /// Jobs 9, 10 and 12-15: the program's own windows, on the display that the README's test command starts.
+    /// The program's own windows, on the display that the README's test command starts.
     /// </summary>
     public class WindowTests : IDisposable
     {
