@@ -1,7 +1,5 @@
 using System.IO;
-using SlimDX;
 using System.Collections.Generic;
-using System.Windows.Forms;
 
 namespace DecMECMesh
 {

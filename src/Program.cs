@@ -6,7 +6,6 @@ using System.Text;
 using System.Diagnostics;
 using System.Windows.Forms;
 using DecMECMesh.Properties;
-using SlimDX;
 using Newtonsoft.Json;
 
 namespace DecMECMesh

@@ -1,7 +1,5 @@
 using System.IO;
 using System.Text;
-using SlimDX;
-using System.Windows.Forms;
 
 namespace DecMECMesh
 {
